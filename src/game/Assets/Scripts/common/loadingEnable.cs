@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.Assertions;
+using UnityEngine.UI;
+
+public class loadingEnable : MonoBehaviour {
+
+	// Use this for initialization
+	 void Start () {
+		 Invoke("dispear", 2);
+
+	}
+	
+	void dispear()
+    {
+		gameObject.SetActive(false);
+	}
+	
+	
+}

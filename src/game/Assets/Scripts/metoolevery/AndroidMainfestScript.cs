@@ -1,0 +1,141 @@
+using UnityEngine;
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+
+public class AndroidMainfestScript
+{
+	public bool islandscape =AndroidMainfestConfig.islandscape;
+	public string companeName = AndroidMainfestConfig.companeName;
+	public string productName = AndroidMainfestConfig.productName;
+	public string packageName = AndroidMainfestConfig.packageName;
+	public string umentKey = AndroidMainfestConfig.umentKey;
+
+	public string chinese_productName = AndroidMainfestConfig.chinese_productName;
+	public string chinese_packageName = AndroidMainfestConfig.chinese_packageName;
+	public string chinese_umentKey = AndroidMainfestConfig.chinese_umentKey;
+	static AndroidMainfestScript _instance;
+	string fpath = Environment.CurrentDirectory + "\\Assets\\Plugins\\Android\\AndroidManifest.xml";
+	string fpath1 = Environment.CurrentDirectory + "\\ProjectSettings\\ProjectSettings.asset";
+	public static AndroidMainfestScript getInstance()
+	{
+		if (_instance == null)
+		{
+			_instance = new AndroidMainfestScript();
+		}
+		return _instance;
+	}
+	public void Start()
+	{
+	}
+
+	public void init_pkg_value(string packageName, string umentKey)
+	{
+
+
+
+		ReplaceValue(fpath,"Package_Name","android:value=\"","\"",packageName);
+		ReplaceValue(fpath, "UMENG_APPKEY", "android:value=\"","\"",umentKey);
+
+		if (islandscape)
+		{
+			ReplaceValue( fpath, "android:screenOrientation", "\"", "\"", "landscape");
+
+		}
+		else {
+			ReplaceValue(  fpath, "android:screenOrientation", "\"", "\"", "portrait");
+
+		}
+
+
+	}
+
+	public void init_pkg_value1(string gamename,string company,string pacakagename)
+	{
+		
+		
+		ReplaceValue1(fpath1, "companyName", ": ", company);
+		ReplaceValue1(fpath1, "productName", ": ", gamename);
+		ReplaceValue1(fpath1, "    Android:", ": ", pacakagename);
+		ReplaceValue1(fpath1, "bundleVersion", ": ", "1.0");
+		ReplaceValue1(fpath1, "AndroidBundleVersionCode", ": ", "1");
+		
+
+	}
+	
+	
+	public void ReplaceValue(string fpath,string bjStr,string bfStr,string afStr,string rpconent)
+	{
+		//1.读取所有内容。
+		//1.1从后面查找第一次的indexof，找到之前的内容1
+		//1.2从indexof开始向后查找截取长度，得到截取后的字符段。
+		//1.3从这个段内容里找af字符，找到之前的内容2。以及后面的内容3。
+		//把内容3插入进去，最终输出内容1+内容2+content+内容3..
+		MonoBehaviour.print(rpconent);
+		string fn = fpath;
+		if (File.Exists(fn))
+		{
+			string[] temp = File.ReadAllLines(fn);
+			for (int i = 0; i < temp.Length; i++)
+			{
+				if (temp[i].Contains(bjStr))
+				{
+					temp[i]=replace(temp[i], bjStr, bfStr, afStr, rpconent);
+					
+				}
+			}
+			File.WriteAllLines(fn, temp);
+		}
+	}
+	public void ReplaceValue1(string fpath, string bjStr, string fgf, string rpconent)
+	{
+		//1.读取所有内容。
+		//2.找到相关内容，分割出左右两边所有内容
+		//3.右侧内容替换掉rpcontent输出
+		MonoBehaviour.print(rpconent);
+		string fn = fpath;
+
+		string lastParams = "";
+		if (File.Exists(fn))
+		{
+			string[] temp = File.ReadAllLines(fn);
+			for (int i = 0; i < temp.Length; i++)
+			{
+				if (temp[i].Contains(bjStr))
+				{
+					string[] temps=Regex.Split(temp[i],fgf, RegexOptions.IgnoreCase);
+					if (temps.Length > 1)
+                    {
+						if (temps[0].Equals("    Android") && lastParams.Contains("applicationIdentifier"))
+						{
+							temp[i] = temp[i].Replace(temps[1], rpconent);
+						}else if (temp[i] != "")
+						{
+							temp[i] = temp[i].Replace(temps[1], rpconent);
+						}
+							
+					}
+				}
+				lastParams = temp[i];
+			}
+			File.WriteAllLines(fn, temp);
+		}
+	}
+
+	public string replace(string totalStr, string bjStr, string bfStr, string afStr, string rpconent)
+	{
+		int indexof = totalStr.IndexOf(bjStr);
+		string before1 = totalStr.Substring(0, indexof);
+		
+		string before2 = totalStr.Substring(indexof, totalStr.Length - indexof);
+		int indexofbf = before2.IndexOf(bfStr);
+		string before3 = before2.Substring(0, indexofbf + bfStr.Length);
+		string after = before2.Substring(indexofbf + bfStr.Length, before2.Length - (indexofbf + bfStr.Length));
+
+		int indexofaf = after.IndexOf(afStr);
+		string after1 = after.Substring(0, indexofaf);
+		after1 = rpconent;
+		string after2 = after.Substring(indexofaf, after.Length - indexofaf);
+		return before1 + before3 + after1 + after2;
+	}
+}
