@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -25,9 +28,27 @@ public class AdTests : SceneTest
         Assert.Equal(2, ad.ggtype);
 
         StandIn.Clear();
-        ADManager overseas = MakeAD(1);
+        PlayerPrefs.SetInt("level", 3);
+        ADManager overseas = MakeAD(1, set: a => a.cleanData = true);
         Assert.False(overseas.isGuoNei);
         Assert.Equal(3, overseas.ggtype);
+        Assert.Equal(0, PlayerPrefs.GetInt("level"));
+    }
+
+    [Fact]
+    public void InterstitialsComeByThemselvesAndAfterTheirDelay()
+    {
+        MakeAD(3, set: a => { a.hasInsert_Seconds = true; a.hasInsert_Seconds_time = 5; });
+        StandIn.Play(4.9f);
+        Assert.Equal(0, Calls("showInsert"));
+        StandIn.Play(0.2f);
+        Assert.Equal(1, Calls("showInsert"));
+
+        Make<DXAdTool>("DXAdTool").ShowInsertAD(2);
+        StandIn.Play(1.9f);
+        Assert.Equal(1, Calls("showInsert"));
+        StandIn.Play(0.2f);
+        Assert.Equal(2, Calls("showInsert"));
     }
 
     [Fact]
@@ -151,6 +172,11 @@ public class AdTests : SceneTest
         buttons.gameObject.SendMessage("onClickMore");
         Assert.Equal(1, Calls("yszc"));
         Assert.Equal(1, Calls("more"));
+
+        // Unity attaches a script to an object only from a file named after its class
+        string assets = Path.Combine(AppContext.BaseDirectory, "../../../../src/game/Assets");
+        foreach (Type script in typeof(ADManager).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(MonoBehaviour))))
+            Assert.Single(Directory.GetFiles(assets, script.Name + ".cs", SearchOption.AllDirectories));
     }
 
     [Fact]

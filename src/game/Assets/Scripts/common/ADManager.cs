@@ -47,6 +47,10 @@ public class ADManager : MonoBehaviour
         {
             Destroy(this.gameObject);
         }
+        if (cleanData)
+        {
+            PlayerPrefs.DeleteAll();
+        }
 
         DontDestroyOnLoad(this.gameObject);
         if (Locale_area == gnhw.EN)//海外
@@ -109,7 +113,7 @@ public class ADManager : MonoBehaviour
         if (!isGuoNei && hasInsert_Seconds)
         {
             insertcount += Time.unscaledDeltaTime;
-            if (insertcount >= inserttime)
+            if (insertcount >= hasInsert_Seconds_time)
             {
                 insertcount = 0;
                 showInsert();

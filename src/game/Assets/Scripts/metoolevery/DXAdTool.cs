@@ -24,7 +24,7 @@ public class DXAdTool : MonoBehaviour {
 		Debug.Log ($"===== 触发 插屏 =====");
 
 		StopAllCoroutines ();
-		StartCoroutine ("showInsertAd", 0.5f);
+		StartCoroutine ("showInsertAd", delay);
     }
 	IEnumerator showInsertAd (float delay)
 	{
