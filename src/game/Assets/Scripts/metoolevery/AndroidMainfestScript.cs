@@ -109,7 +109,7 @@ public class AndroidMainfestScript
 						if (temps[0].Equals("    Android") && lastParams.Contains("applicationIdentifier"))
 						{
 							temp[i] = temp[i].Replace(temps[1], rpconent);
-						}else if (temp[i] != "")
+						}else if (!temps[0].Equals("    Android"))
 						{
 							temp[i] = temp[i].Replace(temps[1], rpconent);
 						}

@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class EditorTests : SceneTest
+{
+    [Fact]
+    public void SDKToolWritesTheOverseasPackageSettingsAndClearsSavedData()
+    {
+        Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().CreateSubdirectory("game").FullName);
+        string manifest = Environment.CurrentDirectory + "\\Assets\\Plugins\\Android\\AndroidManifest.xml";
+        string settings = Environment.CurrentDirectory + "\\ProjectSettings\\ProjectSettings.asset";
+        string meta = "<meta-data android:name=\"{0}\" android:value=\"{1}\"/>";
+        File.WriteAllLines(manifest, new[] { string.Format(meta, "Package_Name", "old"), string.Format(meta, "UMENG_APPKEY", "old"), "<activity android:screenOrientation=\"landscape\">" });
+        File.WriteAllLines(settings, new[] { "  companyName: Old", "  productName: Old", "  applicationIdentifier:", "    Android: com.old", "  scriptingBackend:", "    Android: 1", "  bundleVersion: 0.9", "  AndroidBundleVersionCode: 7" });
+        PlayerPrefs.SetInt("level", 3);
+
+        SDKTool.setHaiwai();
+        SDKTool.cleanData();
+
+        Assert.Equal(new[] { string.Format(meta, "Package_Name", AndroidMainfestConfig.packageName), string.Format(meta, "UMENG_APPKEY", AndroidMainfestConfig.umentKey), "<activity android:screenOrientation=\"portrait\">" }, File.ReadAllLines(manifest));
+        Assert.Equal(new[] { "  companyName: " + AndroidMainfestConfig.companeName, "  productName: " + AndroidMainfestConfig.productName, "  applicationIdentifier:", "    Android: " + AndroidMainfestConfig.packageName, "  scriptingBackend:", "    Android: 1", "  bundleVersion: 1.0", "  AndroidBundleVersionCode: 1" }, File.ReadAllLines(settings));
+        Assert.Equal(0, PlayerPrefs.GetInt("level"));
+    }
+}
