@@ -197,8 +197,9 @@ namespace UnityEngine
                 now += frameTime;
                 Time.unscaledDeltaTime = frameTime;
                 List<MonoBehaviour> scripts = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-                foreach (MonoBehaviour m in scripts.Where(m => !m.started && m && m.gameObject.activeInHierarchy).ToList())
+                foreach (MonoBehaviour m in scripts)
                 {
+                    if (m.started || !m || !m.gameObject.activeInHierarchy) continue;
                     m.started = true;
                     Call(m, "Start");
                 }
