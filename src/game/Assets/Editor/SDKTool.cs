@@ -14,7 +14,7 @@ public class SDKTool
 	[MenuItem("SDKTool/海外")]
 	public static void setHaiwai()
 	{
-		AndroidMainfestScript script = AndroidMainfestScript.getInstance();
+		AndroidManifestScript script = AndroidManifestScript.getInstance();
 		script.init_pkg_value(script.packageName, script.umentKey);
 		script.init_pkg_value1(script.productName, script.companeName, script.packageName);
 	}
@@ -23,7 +23,7 @@ public class SDKTool
 	[MenuItem("SDKTool/国内")]
 	public static void setGuonei()
 	{
-		AndroidMainfestScript script = AndroidMainfestScript.getInstance();
+		AndroidManifestScript script = AndroidManifestScript.getInstance();
 		script.init_pkg_value(script.chinese_packageName, script.chinese_umentKey);
 		script.init_pkg_value1(script.chinese_productName, script.companeName, script.chinese_packageName);
 	}

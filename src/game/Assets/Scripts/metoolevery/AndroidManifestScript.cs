@@ -3,25 +3,25 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 
-public class AndroidMainfestScript
+public class AndroidManifestScript
 {
-	public bool islandscape =AndroidMainfestConfig.islandscape;
-	public string companeName = AndroidMainfestConfig.companeName;
-	public string productName = AndroidMainfestConfig.productName;
-	public string packageName = AndroidMainfestConfig.packageName;
-	public string umentKey = AndroidMainfestConfig.umentKey;
+	public bool islandscape =AndroidManifestConfig.islandscape;
+	public string companeName = AndroidManifestConfig.companeName;
+	public string productName = AndroidManifestConfig.productName;
+	public string packageName = AndroidManifestConfig.packageName;
+	public string umentKey = AndroidManifestConfig.umentKey;
 
-	public string chinese_productName = AndroidMainfestConfig.chinese_productName;
-	public string chinese_packageName = AndroidMainfestConfig.chinese_packageName;
-	public string chinese_umentKey = AndroidMainfestConfig.chinese_umentKey;
-	static AndroidMainfestScript _instance;
+	public string chinese_productName = AndroidManifestConfig.chinese_productName;
+	public string chinese_packageName = AndroidManifestConfig.chinese_packageName;
+	public string chinese_umentKey = AndroidManifestConfig.chinese_umentKey;
+	static AndroidManifestScript _instance;
 	string fpath = Environment.CurrentDirectory + "\\Assets\\Plugins\\Android\\AndroidManifest.xml";
 	string fpath1 = Environment.CurrentDirectory + "\\ProjectSettings\\ProjectSettings.asset";
-	public static AndroidMainfestScript getInstance()
+	public static AndroidManifestScript getInstance()
 	{
 		if (_instance == null)
 		{
-			_instance = new AndroidMainfestScript();
+			_instance = new AndroidManifestScript();
 		}
 		return _instance;
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 
-public class AndroidMainfestConfig{
+public class AndroidManifestConfig{
 	public static bool islandscape = false;//是否横屏显示
     public static string companeName = "aaaaaaaaaaa";
     public static string productName = "aaaaaaaaaaa";
