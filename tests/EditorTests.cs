@@ -19,7 +19,7 @@ public class EditorTests : SceneTest
         SDKTool.setHaiwai();
         SDKTool.cleanData();
 
-        Assert.Equal(new[] { string.Format(meta, "Package_Name", AndroidManifestConfig.packageName), string.Format(meta, "UMENG_APPKEY", AndroidManifestConfig.umentKey), "<activity android:screenOrientation=\"portrait\">" }, File.ReadAllLines(manifest));
+        Assert.Equal(new[] { string.Format(meta, "Package_Name", AndroidManifestConfig.packageName), string.Format(meta, "UMENG_APPKEY", AndroidManifestConfig.umengKey), "<activity android:screenOrientation=\"portrait\">" }, File.ReadAllLines(manifest));
         Assert.Equal(new[] { "  companyName: " + AndroidManifestConfig.companeName, "  productName: " + AndroidManifestConfig.productName, "  applicationIdentifier:", "    Android: " + AndroidManifestConfig.packageName, "  scriptingBackend:", "    Android: 1", "  bundleVersion: 1.0", "  AndroidBundleVersionCode: 1" }, File.ReadAllLines(settings));
         Assert.Equal(0, PlayerPrefs.GetInt("level"));
     }

@@ -15,7 +15,7 @@ public class SDKTool
 	public static void setHaiwai()
 	{
 		AndroidManifestScript script = AndroidManifestScript.getInstance();
-		script.init_pkg_value(script.packageName, script.umentKey);
+		script.init_pkg_value(script.packageName, script.umengKey);
 		script.init_pkg_value1(script.productName, script.companeName, script.packageName);
 	}
 
@@ -24,7 +24,7 @@ public class SDKTool
 	public static void setGuonei()
 	{
 		AndroidManifestScript script = AndroidManifestScript.getInstance();
-		script.init_pkg_value(script.chinese_packageName, script.chinese_umentKey);
+		script.init_pkg_value(script.chinese_packageName, script.chinese_umengKey);
 		script.init_pkg_value1(script.chinese_productName, script.companeName, script.chinese_packageName);
 	}
 }

@@ -6,9 +6,9 @@ public class AndroidManifestConfig{
     public static string companeName = "aaaaaaaaaaa";
     public static string productName = "aaaaaaaaaaa";
     public static string packageName = "aaaaaaaaaaa";
-    public static string umentKey = "aaaaaaaaaaa";
+    public static string umengKey = "aaaaaaaaaaa";
 
 	public static string chinese_productName="糖饼大挑战";
 	public static string chinese_packageName="com.misatra.tbdtz";
-	public static string chinese_umentKey="aaaaaaaaaaa";
+	public static string chinese_umengKey="aaaaaaaaaaa";
 }

@@ -9,11 +9,11 @@ public class AndroidManifestScript
 	public string companeName = AndroidManifestConfig.companeName;
 	public string productName = AndroidManifestConfig.productName;
 	public string packageName = AndroidManifestConfig.packageName;
-	public string umentKey = AndroidManifestConfig.umentKey;
+	public string umengKey = AndroidManifestConfig.umengKey;
 
 	public string chinese_productName = AndroidManifestConfig.chinese_productName;
 	public string chinese_packageName = AndroidManifestConfig.chinese_packageName;
-	public string chinese_umentKey = AndroidManifestConfig.chinese_umentKey;
+	public string chinese_umengKey = AndroidManifestConfig.chinese_umengKey;
 	static AndroidManifestScript _instance;
 	string fpath = Environment.CurrentDirectory + "\\Assets\\Plugins\\Android\\AndroidManifest.xml";
 	string fpath1 = Environment.CurrentDirectory + "\\ProjectSettings\\ProjectSettings.asset";
@@ -29,13 +29,13 @@ public class AndroidManifestScript
 	{
 	}
 
-	public void init_pkg_value(string packageName, string umentKey)
+	public void init_pkg_value(string packageName, string umengKey)
 	{
 
 
 
 		ReplaceValue(fpath,"Package_Name","android:value=\"","\"",packageName);
-		ReplaceValue(fpath, "UMENG_APPKEY", "android:value=\"","\"",umentKey);
+		ReplaceValue(fpath, "UMENG_APPKEY", "android:value=\"","\"",umengKey);
 
 		if (islandscape)
 		{
