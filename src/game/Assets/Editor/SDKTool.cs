@@ -16,7 +16,7 @@ public class SDKTool
 	{
 		AndroidManifestScript script = AndroidManifestScript.getInstance();
 		script.init_pkg_value(script.packageName, script.umengKey);
-		script.init_pkg_value1(script.productName, script.companeName, script.packageName);
+		script.init_settings_value(script.productName, script.companeName, script.packageName);
 	}
 
 	//国内版的包名、友盟key、游戏名和公司名
@@ -25,6 +25,6 @@ public class SDKTool
 	{
 		AndroidManifestScript script = AndroidManifestScript.getInstance();
 		script.init_pkg_value(script.chinese_packageName, script.chinese_umengKey);
-		script.init_pkg_value1(script.chinese_productName, script.companeName, script.chinese_packageName);
+		script.init_settings_value(script.chinese_productName, script.companeName, script.chinese_packageName);
 	}
 }

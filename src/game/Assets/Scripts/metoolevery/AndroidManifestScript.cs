@@ -15,8 +15,8 @@ public class AndroidManifestScript
 	public string chinese_packageName = AndroidManifestConfig.chinese_packageName;
 	public string chinese_umengKey = AndroidManifestConfig.chinese_umengKey;
 	static AndroidManifestScript _instance;
-	string fpath = Environment.CurrentDirectory + "\\Assets\\Plugins\\Android\\AndroidManifest.xml";
-	string fpath1 = Environment.CurrentDirectory + "\\ProjectSettings\\ProjectSettings.asset";
+	string manifestPath = Environment.CurrentDirectory + "\\Assets\\Plugins\\Android\\AndroidManifest.xml";
+	string settingsPath = Environment.CurrentDirectory + "\\ProjectSettings\\ProjectSettings.asset";
 	public static AndroidManifestScript getInstance()
 	{
 		if (_instance == null)
@@ -34,31 +34,31 @@ public class AndroidManifestScript
 
 
 
-		ReplaceValue(fpath,"Package_Name","android:value=\"","\"",packageName);
-		ReplaceValue(fpath, "UMENG_APPKEY", "android:value=\"","\"",umengKey);
+		ReplaceValue(manifestPath,"Package_Name","android:value=\"","\"",packageName);
+		ReplaceValue(manifestPath, "UMENG_APPKEY", "android:value=\"","\"",umengKey);
 
 		if (islandscape)
 		{
-			ReplaceValue( fpath, "android:screenOrientation", "\"", "\"", "landscape");
+			ReplaceValue( manifestPath, "android:screenOrientation", "\"", "\"", "landscape");
 
 		}
 		else {
-			ReplaceValue(  fpath, "android:screenOrientation", "\"", "\"", "portrait");
+			ReplaceValue(  manifestPath, "android:screenOrientation", "\"", "\"", "portrait");
 
 		}
 
 
 	}
 
-	public void init_pkg_value1(string gamename,string company,string pacakagename)
+	public void init_settings_value(string gamename,string company,string packageName)
 	{
 		
 		
-		ReplaceValue1(fpath1, "companyName", ": ", company);
-		ReplaceValue1(fpath1, "productName", ": ", gamename);
-		ReplaceValue1(fpath1, "    Android:", ": ", pacakagename);
-		ReplaceValue1(fpath1, "bundleVersion", ": ", "1.0");
-		ReplaceValue1(fpath1, "AndroidBundleVersionCode", ": ", "1");
+		ReplaceSettingValue(settingsPath, "companyName", ": ", company);
+		ReplaceSettingValue(settingsPath, "productName", ": ", gamename);
+		ReplaceSettingValue(settingsPath, "    Android:", ": ", packageName);
+		ReplaceSettingValue(settingsPath, "bundleVersion", ": ", "1.0");
+		ReplaceSettingValue(settingsPath, "AndroidBundleVersionCode", ": ", "1");
 		
 
 	}
@@ -87,7 +87,7 @@ public class AndroidManifestScript
 			File.WriteAllLines(fn, temp);
 		}
 	}
-	public void ReplaceValue1(string fpath, string bjStr, string fgf, string rpconent)
+	public void ReplaceSettingValue(string fpath, string bjStr, string fgf, string rpconent)
 	{
 		//1.读取所有内容。
 		//2.找到相关内容，分割出左右两边所有内容
