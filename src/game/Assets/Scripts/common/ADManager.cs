@@ -125,9 +125,7 @@ public class ADManager : MonoBehaviour
         for (int i = 0; i < times.Count; i++)
         {
 
-            System.Action cacb = tacb[i];
-            float itime = times[tacb[i]];
-            times[cacb] = times[cacb] - Time.unscaledDeltaTime;
+            times[tacb[i]] = times[tacb[i]] - Time.unscaledDeltaTime;
             if (times[tacb[i]] <= 0)
             {
 

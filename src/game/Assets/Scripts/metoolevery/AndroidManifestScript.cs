@@ -72,10 +72,9 @@ public class AndroidManifestScript
 		//1.3从这个段内容里找af字符，找到之前的内容2。以及后面的内容3。
 		//把内容3插入进去，最终输出内容1+内容2+content+内容3..
 		MonoBehaviour.print(rpconent);
-		string fn = fpath;
-		if (File.Exists(fn))
+		if (File.Exists(fpath))
 		{
-			string[] temp = File.ReadAllLines(fn);
+			string[] temp = File.ReadAllLines(fpath);
 			for (int i = 0; i < temp.Length; i++)
 			{
 				if (temp[i].Contains(bjStr))
@@ -84,7 +83,7 @@ public class AndroidManifestScript
 					
 				}
 			}
-			File.WriteAllLines(fn, temp);
+			File.WriteAllLines(fpath, temp);
 		}
 	}
 	public void ReplaceSettingValue(string fpath, string bjStr, string fgf, string rpconent)
@@ -93,12 +92,11 @@ public class AndroidManifestScript
 		//2.找到相关内容，分割出左右两边所有内容
 		//3.右侧内容替换掉rpcontent输出
 		MonoBehaviour.print(rpconent);
-		string fn = fpath;
 
 		string lastParams = "";
-		if (File.Exists(fn))
+		if (File.Exists(fpath))
 		{
-			string[] temp = File.ReadAllLines(fn);
+			string[] temp = File.ReadAllLines(fpath);
 			for (int i = 0; i < temp.Length; i++)
 			{
 				if (temp[i].Contains(bjStr))
@@ -118,7 +116,7 @@ public class AndroidManifestScript
 				}
 				lastParams = temp[i];
 			}
-			File.WriteAllLines(fn, temp);
+			File.WriteAllLines(fpath, temp);
 		}
 	}
 
@@ -133,9 +131,7 @@ public class AndroidManifestScript
 		string after = before2.Substring(indexofbf + bfStr.Length, before2.Length - (indexofbf + bfStr.Length));
 
 		int indexofaf = after.IndexOf(afStr);
-		string after1 = after.Substring(0, indexofaf);
-		after1 = rpconent;
 		string after2 = after.Substring(indexofaf, after.Length - indexofaf);
-		return before1 + before3 + after1 + after2;
+		return before1 + before3 + rpconent + after2;
 	}
 }
