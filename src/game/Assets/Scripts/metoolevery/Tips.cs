@@ -12,7 +12,7 @@ public class Tips : MonoBehaviour {
 	public Text text1;
     public Text text2;
   
-	float add;
+	float scaleStep;
 
 	[Header("提示持续时间")]public float durTime=1f;
 	[Header("提示变化所花时间*100")]public float changeTime=12;
@@ -30,7 +30,7 @@ public class Tips : MonoBehaviour {
 	{
 		text1.text = text;
 		text2.text = text;
-		add = 1f / changeTime;
+		scaleStep = 1f / changeTime;
 		tips.SetActive (true);
 		StopAllCoroutines ();
 		StartCoroutine ("show");
@@ -41,14 +41,14 @@ public class Tips : MonoBehaviour {
 		tips.transform.localScale = Vector3.zero;
 		for (int i = 0; i < changeTime; i++) 
 		{
-			tips.transform.localScale += Vector3.one * add;
+			tips.transform.localScale += Vector3.one * scaleStep;
 			yield return new WaitForSeconds (0.01f);
 		}
          
 		yield return new WaitForSeconds(durTime);
 		
 		for (int i = 0; i < changeTime; i++) {
-            tips.transform.localScale -= Vector3.one * add;
+            tips.transform.localScale -= Vector3.one * scaleStep;
             yield return new WaitForSeconds (0.01f);
         }
 		tips.SetActive(false);
